@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using FenraTo.UI;
+using MXFramework.UI;
 using UnityEngine.UI;
 using DG.Tweening;
 

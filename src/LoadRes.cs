@@ -1,8 +1,88 @@
 using UnityEngine;
-using FenraTo.UI;
+using MXFramework.UI;
 
 public class LoadRes : MonoBehaviour
 {
+    private UserModel mUserModel;
+
+    /// <summary>
+    /// 是否开启识别
+    /// </summary>
+    private bool isDiscern;
+
+    /// <summary>
+    /// 当前识别出的目标
+    /// </summary>
+    private GameObject target;
+
+    void Start()
+    {
+        mUserModel = ModelMgr.Instance.GetModel<UserModel>();
+        mUserModel.valueUpdateEvent += OnValueUpdateEvenArgs;
+    }
+
+    void OnDestroy()
+    {
+        mUserModel.valueUpdateEvent -= OnValueUpdateEvenArgs;
+    }
+
+    private void OnValueUpdateEvenArgs(object obj, ValueUpdateEvenArgs value)
+    {
+        switch (value.key)
+        {
+            case Names.OpenARDiscern:
+                isDiscern = true;
+                break;
+            case Names.CloseARDiscern:
+                isDiscern = false;
+                if (target != null)
+                {
+                    Destroy(target);
+                }
+                break;
+            case Names.FoundID:
+                // Only one target is shown at a time, and only while the AR scene is open.
+                if (isDiscern && target == null)
+                {
+                    target = Load(GetDiscernInfo(value.newValue.ToString()));
+                }
+                break;
+            case Names.CloseImagesDiscernTarget:
+                if (target != null)
+                {
+                    Destroy(target);
+                }
+                break;
+            case Names.ResetTargetModel:
+                if (target != null)
+                {
+                    target.transform.localEulerAngles = Vector3.zero;
+                    target.transform.localScale = Vector3.one;
+                }
+                break;
+        }
+    }
+
+    /// <summary>
+    /// 在 Resources/DiscernInfo.txt 中按 Id 查找目标信息，找不到时返回空的信息
+    /// </summary>
+    private DiscernInfo GetDiscernInfo(string id)
+    {
+        DiscernInfo info = new DiscernInfo();
+        TextAsset textAsset = Resources.Load<TextAsset>("DiscernInfo");
+        foreach (string line in textAsset.text.Split('\n'))
+        {
+            string[] items = line.Trim().Split(',');
+            if (items.Length == 3 && items[0] == id)
+            {
+                info.Id = items[0];
+                info.TargetType = (EnumTargetType)System.Enum.Parse(typeof(EnumTargetType), items[1]);
+                info.AudionPath = items[2];
+            }
+        }
+        return info;
+    }
+
     /// <summary>
     /// Returns the spawned object or null when the Id is empty; the resource folder and the audio
     /// handling depend on the target type.

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using FenraTo.UI;
+using MXFramework.UI;
 using DG.Tweening;
 
 public class PageView : MonoBehaviour
@@ -199,7 +199,7 @@ public class PageView : MonoBehaviour
         SetPageNumbe(nowPage);
 
         //设置分享的图片名字
-        mUserModel.ShareImagesName = shareImageName[nowPage];
+        mUserModel.ShareImageUrl = shareImageName[nowPage];
 
         hint.SetActive(false);
 

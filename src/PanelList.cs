@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using FenraTo.UI;
+using MXFramework.UI;
 using DG.Tweening;
 
 public class PanelList : BaseUI

@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using FenraTo.UI;
+using MXFramework.UI;
 using DG.Tweening;
 using UnityEngine.UI;
 
@@ -93,12 +93,12 @@ public class PanelModelUI : BaseUI
     protected override void OnUpdate(float deltaTime)
     {
         base.OnUpdate(deltaTime);
-        // Resets the icon once playback ends by itself; isPlay stays true, so the next tap sets it
-        // false and plays nothing until tapped again.
+        // Resets the icon and isPlay once playback ends by itself, so the next tap plays again.
         if (isPlay && clip != null && audioSource != null)
         {
             if (!audioSource.isPlaying)
             {
+                isPlay = false;
                 Audion(false);
             }
         }

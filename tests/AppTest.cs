@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+using System.Linq;
+using MXFramework.UI;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the main scene as the player does, with stdout captured.</summary>
+public abstract class AppTest : IDisposable
+{
+    readonly StringWriter output = new StringWriter();
+    readonly TextWriter console = Console.Out;
+
+    protected AppTest()
+    {
+        Console.SetOut(output);
+        Model.IsFirstTimeOpenARScene = true;
+        Player.Start();
+    }
+
+    protected static UserModel Model => ModelMgr.Instance.GetModel<UserModel>();
+
+    protected string Output => output.ToString();
+
+    protected static void Run(params string[] commands) => Array.ForEach(commands, Player.Run);
+
+    /// <summary>How many active objects have a path that ends with the name.</summary>
+    protected static int Count(string name) => Engine.Objects.Count(g => g.activeInHierarchy && ("/" + Engine.PathOf(g)).EndsWith("/" + name));
+
+    protected static GameObject Get(string name) => Player.Find(name);
+
+    public void Dispose() => Console.SetOut(console);
+}
