@@ -20,11 +20,12 @@ public static class Player
         }
     }
 
-    /// <summary>Registers the main scene as 0, "Main", starts it and runs its first frame.</summary>
+    /// <summary>Registers the main scene as 0, "Main", starts it and runs its first frames, which open home.</summary>
     public static void Start()
     {
         Engine.RegisterScene(0, "Main", BuildMain);
         Engine.Start("Main");
+        Engine.Frame();
         Engine.Frame();
     }
 
@@ -44,6 +45,19 @@ public static class Player
     {
         string[] a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (a.Length == 0) return;
+        try
+        {
+            Command(a);
+        }
+        catch (Exception e) when (e is NullReferenceException || e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+        {
+            Console.WriteLine("Bad command: " + line);
+        }
+        Engine.Frame();
+    }
+
+    static void Command(string[] a)
+    {
         switch (a[0])
         {
             case "click":
@@ -87,10 +101,8 @@ public static class Player
                 foreach (var root in Engine.Objects.Where(g => g.transform.parent == null && g.activeInHierarchy)) Show(root.transform, "");
                 break;
             default:
-                Console.WriteLine("Unknown command: " + line);
-                break;
+                throw new ArgumentException(a[0]);
         }
-        Engine.Frame();
     }
 
     /// <summary>The newest active object whose path ends with the name.</summary>
