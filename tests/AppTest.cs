@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using MXFramework.UI;
@@ -13,12 +14,18 @@ public abstract class AppTest : IDisposable
     readonly StringWriter output = new StringWriter();
     readonly TextWriter console = Console.Out;
 
+    /// <summary>Every UserModel.UpdateValue since the start, as "key=value".</summary>
+    protected readonly List<string> Sent = new List<string>();
+
     protected AppTest()
     {
         Console.SetOut(output);
         Model.IsFirstTimeOpenARScene = true;
+        Model.valueUpdateEvent += Record;
         Player.Start();
     }
+
+    void Record(object sender, ValueUpdateEvenArgs e) => Sent.Add(e.key + "=" + e.newValue);
 
     protected static UserModel Model => ModelMgr.Instance.GetModel<UserModel>();
 
@@ -31,5 +38,11 @@ public abstract class AppTest : IDisposable
 
     protected static GameObject Get(string name) => Player.Find(name);
 
-    public void Dispose() => Console.SetOut(console);
+    protected static Vector3 Position(string name) => Get(name).transform.localPosition;
+
+    public void Dispose()
+    {
+        Model.valueUpdateEvent -= Record;
+        Console.SetOut(console);
+    }
 }

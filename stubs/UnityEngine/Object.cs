@@ -23,6 +23,8 @@ namespace UnityEngine
 
         public override int GetHashCode() => base.GetHashCode();
 
+        public override string ToString() => name + " (" + GetType().FullName + ")";
+
         static bool IsNull(Object o) => (object)o == null || o.destroyed;
 
         public static void Destroy(Object obj)
