@@ -85,7 +85,8 @@ public class UniWebView : MonoBehaviour
             OnPageStarted?.Invoke(this, loading);
             return;
         }
-        if (!fetch.IsCompleted) return;
+        // While the page loads, a frame lasts as long as a real one.
+        if (!((IAsyncResult)fetch).AsyncWaitHandle.WaitOne(16)) return;
         string url = loading;
         loading = null;
         if (fetch.Status == TaskStatus.RanToCompletion) OnPageFinished?.Invoke(this, fetch.Result, url);
