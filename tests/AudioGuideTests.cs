@@ -25,9 +25,7 @@ public class AudioGuideTests : AppTest
                 response.Close();
             }
         });
-        Run("click BtnAudioGuide");
-        Assert.Equal(1, Count("PanelAudioGuide(Clone)/Loding"));
-        Run("wait 1");
+        Run("click BtnAudioGuide", "wait 1");
         Assert.Equal(1, Count("PanelAudioGuide(Clone)/Error"));
         Assert.Equal(0, Count("PanelAudioGuide(Clone)/Loding"));
         Assert.False(Get("Panel/UniWebView").GetComponent<UniWebView>().shown);

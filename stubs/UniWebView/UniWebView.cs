@@ -34,6 +34,8 @@ public class UniWebView : MonoBehaviour
 
     bool pageStarted;
 
+    float loadTime;
+
     Task<int> fetch;
 
     public event PageStartedDelegate OnPageStarted;
@@ -67,6 +69,7 @@ public class UniWebView : MonoBehaviour
     void Begin(string url)
     {
         loading = url;
+        loadTime = Time.time;
         pageStarted = false;
         fetch = Fetch(url);
     }
@@ -78,7 +81,7 @@ public class UniWebView : MonoBehaviour
 
     private void Update()
     {
-        if (loading == null) return;
+        if (loading == null || loadTime == Time.time) return;
         if (!pageStarted)
         {
             pageStarted = true;
