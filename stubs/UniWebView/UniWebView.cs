@@ -88,8 +88,9 @@ public class UniWebView : MonoBehaviour
             OnPageStarted?.Invoke(this, loading);
             return;
         }
-        // While the page loads, a frame lasts as long as a real one.
-        if (!((IAsyncResult)fetch).AsyncWaitHandle.WaitOne(16)) return;
+        // While the page loads, each frame waits up to a second for it: frames run faster than
+        // real time, and a page on this machine should not take more than a few of them.
+        if (!((IAsyncResult)fetch).AsyncWaitHandle.WaitOne(1000)) return;
         string url = loading;
         loading = null;
         if (fetch.Status == TaskStatus.RanToCompletion) OnPageFinished?.Invoke(this, fetch.Result, url);
