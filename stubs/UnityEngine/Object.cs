@@ -49,7 +49,6 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal readonly long id = ++Engine.serial;
         internal bool isAsset, keep, hidden;
 
         public bool activeSelf { get; internal set; } = true;
