@@ -9,7 +9,7 @@ public class DetectLeaveApp : MonoBehaviour
 
 	private bool isFocus;
 
-	private void Start()
+	private void Awake()
 	{
 		mUserModel = ModelMgr.Instance.GetModel<UserModel>();
 	}
@@ -21,20 +21,19 @@ public class DetectLeaveApp : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The argument is not used, so this handles both pause and resume. The first call reports
-	/// leaving, and later calls only arm the return.
+	/// A pause reports leaving; a resume after a pause arms the return.
 	/// </summary>
-	private void OnApplicationPause()
+	private void OnApplicationPause(bool pauseStatus)
 	{
-		if (!isPause)
+		if (pauseStatus)
 		{
 			mUserModel.UpdateValue("DetectLeaveApp", value: true);
 		}
-		else
+		else if (isPause)
 		{
 			isFocus = true;
 		}
-		isPause = true;
+		isPause = pauseStatus;
 	}
 
 	private void OnApplicationFocus()

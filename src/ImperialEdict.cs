@@ -62,9 +62,8 @@ public class ImperialEdict : MonoBehaviour
             }
             mask.DOFade(0, 0.5f).SetDelay(0.5f).OnComplete(()=> 
             {       
-                // Destroying the Image removes only the component; the cloned mask GameObject
-                // stays in the hierarchy.
-                Destroy(mask);
+                // Removes the cloned mask GameObject with its Image.
+                Destroy(mask.gameObject);
                 if (imperialEdictEffect != null)
                 {
                     Destroy(imperialEdictEffect.gameObject);

@@ -83,10 +83,14 @@ public class ImperialEdictEffect : MonoBehaviour
         for (int i = 0; i < lineArr.Length; i++)
         {
             RectTransform tran = lineArr[i];
-            // The callback runs once per line, so the typing tween is killed and the object hidden
-            // several times; Kill(true) finishes the text instantly first.
+            // Once the last line is out, Kill(true) finishes the text instantly and the object is
+            // hidden.
             tran.DOAnchorPosY(598f, 0.5f, false).SetDelay(i * 0.2f).OnComplete(()=> 
             {
+                if (tran != lineArr[lineArr.Length - 1])
+                {
+                    return;
+                }
                 //终止打印动画
                 translateTextTweener.Kill(true);
                 gameObject.SetActive(false);

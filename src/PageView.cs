@@ -140,9 +140,9 @@ public class PageView : MonoBehaviour
             for (int i = 0; i < pages.Length; i++)
             {
                 Vector3 pos = pages[i].transform.localPosition;
-                // Adds the total drag since the press on every frame, divided by delicacy, so
-                // pages keep moving while the finger is held still.
-                pages[i].transform.localPosition = new Vector3(pos.x + mouseDragDistance / delicacy, pos.y, 0);
+                // Each page sits at its place beside the current page, offset by the drag since the
+                // press divided by delicacy.
+                pages[i].transform.localPosition = new Vector3((i - nowPage) * designWidth + mouseDragDistance / delicacy, pos.y, 0);
             }
         }
         else if (Input.GetMouseButtonUp(0))
@@ -151,7 +151,7 @@ public class PageView : MonoBehaviour
             int index = GetMovePage(mouseDragDistance);
             for (int i = 0; i < pages.Length; i++)
             {
-                // On release every page snaps relative to the chosen page, which undoes the drift
+                // On release every page snaps relative to the chosen page, which undoes the offset
                 // made while dragging.
                 float X = (i - index) * designWidth;
                 pages[i].transform.DOLocalMoveX(X, 0.3f,false);

@@ -152,21 +152,21 @@ public class PanelModelUI : BaseUI
     {
         switch (click.name)
         {
-            case "BtnClose":
+            case "ButtonClose":
                 ClosePanelUIAnimation();
                 break;
-            case "BtnDetails":
-                // Broadcast through the user model; every open model panel receives it, including
-                // this one, which then spawns the details prefab.
+            case "ButtonDetails":
+                // Broadcast through the user model; only the panel whose name is sent, this one,
+                // spawns the details prefab.
                 mUserModel.UpdateValue("ShowImagesDiscernTargetDetails", this.transform.name);
                 // Commentary stops when the details open; the details component gets the same
                 // audio path to play instead.
                 Audion(false);
                 break;
-            case "BtnReset":
+            case "ButtonReset":
                 mUserModel.UpdateValue("ResetTargetModel", this.transform.name);
                 break;
-            case "BtnAudion":
+            case "ButtonAudion":
                 isPlay = !isPlay;
                 Audion(isPlay);
                 break;
@@ -180,6 +180,10 @@ public class PanelModelUI : BaseUI
         switch (value.key)
         {
             case "ShowImagesDiscernTargetDetails":
+                if (!this.transform.name.Equals(value.newValue))
+                {
+                    break;
+                }
                 panel.SetActive(false);
                 // A missing ModelParticulars prefab gives null and Instantiate then throws.
                 UnityEngine.Object obj2 = Resources.Load(detailsModelPath) as GameObject;

@@ -132,7 +132,7 @@ public class Particulars : MonoBehaviour
 	{
 		isPlay = false;
 		playPanel.SetActive(false);
-		audionButton.SetActive(true);
+		audionButton.SetActive(!AudionPath.Equals("Audion/Null"));
 		audioSource.Stop();
 		songMaxTime.text = "00:00";
 	}

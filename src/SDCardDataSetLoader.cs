@@ -49,9 +49,12 @@ public class SDCardDataSetLoader : MonoBehaviour
 			m_Dataset = tracker.CreateDataSet();
 		}
 		Bool_Loaded = m_Dataset.Load(xmlPath, VuforiaUnity.StorageType.STORAGE_ABSOLUTE);
+		if (!Bool_Loaded)
+		{
+			return;
+		}
 		tracker.ActivateDataSet(m_Dataset);
-		// num counts down from ImageTargetCount, so the number of objects still named "New Game
-		// Object" must not exceed the target count. Names are assigned from the end of ModelName.
+		// Each object still named "New Game Object" takes the name of its own trackable.
 		int num = ImageTargetCount;
 		GameObject[] array = (GameObject[])Object.FindObjectsOfType(typeof(GameObject));
 		GameObject[] array2 = array;
@@ -59,7 +62,7 @@ public class SDCardDataSetLoader : MonoBehaviour
 		{
 			if (gameObject.name == "New Game Object")
 			{
-				gameObject.name = ModelName[num - 1].ToString();
+				gameObject.name = gameObject.GetComponent<TrackableBehaviour>().TrackableName;
 				gameObject.AddComponent<TurnOffBehaviour>();
 				gameObject.AddComponent<DefaultTrackableEventHandler>();
 				num--;

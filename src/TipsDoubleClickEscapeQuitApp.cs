@@ -30,11 +30,12 @@ public class TipsDoubleClickEscapeQuitApp : BaseUI
 	protected override void OnUpdate(float deltaTime)
 	{
 		base.OnUpdate(deltaTime);
-		// After 3 s the fade-out starts, and Close runs when the text fade completes.
+		// After 3 s the fade-out starts once, and Close runs when the text fade completes.
 		closeTime -= deltaTime;
 		if (closeTime <= 0f)
 		{
 			ClosePanelAnimation();
+			closeTime = float.MaxValue;
 		}
 	}
 

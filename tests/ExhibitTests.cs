@@ -43,20 +43,20 @@ public class ExhibitTests : AppTest
     {
         See("Vase");
         Assert.Equal(new Vector2(-100, 50), Get("ButtonDetails").GetComponent<RectTransform>().anchoredPosition);
-        Run("click BtnAudion");
+        Run("click ButtonAudion");
         Assert.Equal(1, Count("AudionStop"));
-        Run("click BtnAudion");
+        Run("click ButtonAudion");
         Assert.Equal(1, Count("ButtonAudion/Audion"));
-        Run("click BtnDetails", "wait 0.5");
+        Run("click ButtonDetails", "wait 0.5");
         Assert.Equal(0, Count("PanelModelUI(Clone)/Panel"));
         Assert.Equal("Audion/Vase", Get("Vase(Clone)/PanelMain").transform.parent.GetComponent<Particulars>().AudionPath);
         Run("click BtnClose", "wait 0.5");
         Assert.Equal(1, Count("PanelModelUI(Clone)/Panel"));
         Assert.Equal(0, Count("PanelMain"));
-        Run("drag 300 1000 400 1000", "pinch 360 1000 100 200", "click BtnReset");
+        Run("drag 300 1000 400 1000", "pinch 360 1000 100 200", "click ButtonReset");
         Assert.Equal(Vector3.one, Get("Vase(Clone)").transform.localScale);
         Assert.Equal(Vector3.zero, Get("Vase(Clone)").transform.localEulerAngles);
-        Run("click BtnClose", "wait 0.1");
+        Run("click ButtonClose", "wait 0.1");
         Assert.InRange(Get("ButtonClose").GetComponent<RectTransform>().anchoredPosition.x, -89f, 0f);
         Run("wait 0.2");
         Assert.Equal(0, Count("PanelModelUI(Clone)"));
@@ -67,9 +67,9 @@ public class ExhibitTests : AppTest
     public void ModelAudioButtonPlaysAgainAfterTheClipEnds()
     {
         See("Vase");
-        Run("click BtnAudion", "wait 2");
+        Run("click ButtonAudion", "wait 2");
         Assert.Equal(1, Count("ButtonAudion/Audion"));
-        Run("click BtnAudion");
+        Run("click ButtonAudion");
         Assert.Equal(1, Count("AudionStop"));
         Assert.Equal(2, Output.Split("plays Vase").Length - 1);
     }

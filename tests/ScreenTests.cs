@@ -148,6 +148,8 @@ public class ScreenTests : AppTest
     [Fact]
     public void LeavingAndComingBackAreSent()
     {
+        Run("resume");
+        Assert.Empty(Sent);
         Run("pause", "resume");
         Assert.Equal(new[] { "DetectLeaveApp=True", "DetectLeaveApp=False" }, Sent);
     }
