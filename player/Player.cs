@@ -1,6 +1,7 @@
 // The host example: does the Unity player's part for the app's scripts. It registers the main
 // scene, runs its frames and turns the commands read from stdin into input (see the README).
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -105,10 +106,13 @@ public static class Player
         }
     }
 
+    /// <summary>The active objects whose path ends with the name, oldest first.</summary>
+    public static IEnumerable<GameObject> FindAll(string name) => Engine.Objects.Where(g => g.activeInHierarchy && ("/" + Engine.PathOf(g)).EndsWith("/" + name));
+
     /// <summary>The newest active object whose path ends with the name.</summary>
     public static GameObject Find(string name)
     {
-        var found = Engine.Objects.LastOrDefault(g => g.activeInHierarchy && ("/" + Engine.PathOf(g)).EndsWith("/" + name));
+        var found = FindAll(name).LastOrDefault();
         if (found == null) Console.WriteLine("No active object " + name);
         return found;
     }

@@ -34,7 +34,7 @@ public abstract class AppTest : IDisposable
     protected static void Run(params string[] commands) => Array.ForEach(commands, Player.Run);
 
     /// <summary>How many active objects have a path that ends with the name.</summary>
-    protected static int Count(string name) => Engine.Objects.Count(g => g.activeInHierarchy && ("/" + Engine.PathOf(g)).EndsWith("/" + name));
+    protected static int Count(string name) => Player.FindAll(name).Count();
 
     protected static GameObject Get(string name) => Player.Find(name);
 
