@@ -29,7 +29,7 @@ public class DoubleClickEscapeQuitApp : MonoBehaviour
 				Application.Quit();
 			}
 		}
-		if (IsTiming && (double)(Time.time - CountDown) > 2.0)
+		if (IsTiming && Time.time - CountDown > 2f)
 		{
 			CountDown = 0f;
 			IsTiming = false;

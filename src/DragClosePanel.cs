@@ -71,7 +71,7 @@ public class DragClosePanel : MonoBehaviour
 			// never treated as horizontal.
 			if (dragY < 0f)
 			{
-				dragY = 0f - dragY;
+				dragY = -dragY;
 			}
 			// A direction is chosen only after 0.1 s. If the finger moved at most 1 unit on both
 			// axes, the timer restarts.
@@ -86,7 +86,7 @@ public class DragClosePanel : MonoBehaviour
 				if (!isMove)
 				{
 					// The direction is locked for the rest of the press.
-					direction = ((!(dragX > dragY)) ? EnumDragDirection.Vertical : EnumDragDirection.Horizont);
+					direction = dragX > dragY ? EnumDragDirection.Horizont : EnumDragDirection.Vertical;
 				}
 				isMove = true;
 			}
@@ -159,7 +159,7 @@ public class DragClosePanel : MonoBehaviour
 
 	private void Restoration()
 	{
-		if (!(dragTarget == null))
+		if (dragTarget != null)
 		{
 			dragTarget.transform.DOLocalMoveX(0f, 0.3f);
 		}

@@ -100,7 +100,7 @@ public class Particulars : MonoBehaviour
 	{
 		// The end of playback is found by polling: once the source stops, CloseAudion restores the
 		// audio button.
-		if (isPlay && (bool)clip && (bool)audioSource)
+		if (isPlay && clip && audioSource)
 		{
 			progressbar.maxValue = clip.length;
 			progressbar.value = audioSource.time;

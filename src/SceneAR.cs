@@ -14,9 +14,9 @@ public class SceneAR : BaseUI
 
 	private float showTipsTime = 30f;
 
-	public override MXFramework.UI.EnumLayerType GetLayerType()
+	public override EnumLayerType GetLayerType()
 	{
-		return MXFramework.UI.EnumLayerType.scene;
+		return EnumLayerType.scene;
 	}
 
 	public override EnumUIType GetUIType()

@@ -11,9 +11,9 @@ public class TipsDoubleClickEscapeQuitApp : BaseUI
 
 	private float closeTime = 3f;
 
-	public override MXFramework.UI.EnumLayerType GetLayerType()
+	public override EnumLayerType GetLayerType()
 	{
-		return MXFramework.UI.EnumLayerType.Tips;
+		return EnumLayerType.Tips;
 	}
 
 	public override EnumUIType GetUIType()
