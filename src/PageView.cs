@@ -92,7 +92,6 @@ public class PageView : MonoBehaviour
             {
                 designWidth = Mathf.FloorToInt(designHeight * DeviceScreenRatio);
             }
-            float designRatio = designWidth / (float)width;
 
             RectTransform rect = pages[i].transform.GetComponent<RectTransform>();
             if (rect != null)

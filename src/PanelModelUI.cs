@@ -186,9 +186,9 @@ public class PanelModelUI : BaseUI
                 }
                 panel.SetActive(false);
                 // A missing ModelParticulars prefab gives null and Instantiate then throws.
-                UnityEngine.Object obj2 = Resources.Load(detailsModelPath) as GameObject;
+                UnityEngine.Object detailsPrefab = Resources.Load(detailsModelPath) as GameObject;
                 print(detailsModelPath);
-                GameObject target = GameObject.Instantiate(obj2) as GameObject;
+                GameObject target = GameObject.Instantiate(detailsPrefab) as GameObject;
 
                 target.transform.localPosition = Vector3.zero;
                 target.transform.localScale = Vector3.one;

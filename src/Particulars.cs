@@ -123,8 +123,7 @@ public class Particulars : MonoBehaviour
 		audioSource.clip = clip;
 		audioSource.Play();
 		// Length is shown as mm:ss from whole seconds, e.g. 125.7 s gives "02:05".
-		string text = ((int)clip.length / 60).ToString("00") + ":" + ((int)clip.length % 60).ToString("00");
-		songMaxTime.text = text;
+		songMaxTime.text = ((int)clip.length / 60).ToString("00") + ":" + ((int)clip.length % 60).ToString("00");
 		isPlay = true;
 	}
 

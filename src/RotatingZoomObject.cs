@@ -66,31 +66,30 @@ public class RotatingZoomObject : MonoBehaviour
 	{
 		if (isZoom && Input.touchCount >= 2)
 		{
-			Touch touch = Input.GetTouch(0);
-			Touch touch2 = Input.GetTouch(1);
+			Touch newTouch1 = Input.GetTouch(0);
+			Touch newTouch2 = Input.GetTouch(1);
 			// The baseline is taken when the second finger lands; after that, the previous frame's
 			// touches are used.
-			if (touch2.phase == TouchPhase.Began)
+			if (newTouch2.phase == TouchPhase.Began)
 			{
-				oldTouch2 = touch2;
-				oldTouch1 = touch;
+				oldTouch2 = newTouch2;
+				oldTouch1 = newTouch1;
 				return;
 			}
-			float magnitude = (oldTouch1.position - oldTouch2.position).magnitude;
-			float magnitude2 = (touch.position - touch2.position).magnitude;
-			float num = magnitude2 - magnitude;
+			float oldDistance = (oldTouch1.position - oldTouch2.position).magnitude;
+			float newDistance = (newTouch1.position - newTouch2.position).magnitude;
 			// 100 px of change in finger spread changes scale by 1; e.g. +50 px adds 0.5.
-			float num2 = num / 100f;
+			float scaleFactor = (newDistance - oldDistance) / 100f;
 			Vector3 localScale = base.transform.localScale;
-			Vector3 vector = new Vector3(localScale.x + num2, localScale.y + num2, localScale.z + num2);
+			Vector3 scale = new Vector3(localScale.x + scaleFactor, localScale.y + scaleFactor, localScale.z + scaleFactor);
 			// A step that would reach zoomMini is dropped rather than clamped; the upper end is
 			// clamped to zoomMax.
-			if (vector.x > zoomMini && vector.y > zoomMini && vector.z > zoomMini)
+			if (scale.x > zoomMini && scale.y > zoomMini && scale.z > zoomMini)
 			{
-				base.transform.localScale = new Vector3(Mathf.Clamp(vector.x, zoomMini, zoomMax), Mathf.Clamp(vector.y, zoomMini, zoomMax), Mathf.Clamp(vector.z, zoomMini, zoomMax));
+				base.transform.localScale = new Vector3(Mathf.Clamp(scale.x, zoomMini, zoomMax), Mathf.Clamp(scale.y, zoomMini, zoomMax), Mathf.Clamp(scale.z, zoomMini, zoomMax));
 			}
-			oldTouch1 = touch;
-			oldTouch2 = touch2;
+			oldTouch1 = newTouch1;
+			oldTouch2 = newTouch2;
 		}
 	}
 }

@@ -55,17 +55,13 @@ public class SDCardDataSetLoader : MonoBehaviour
 		}
 		tracker.ActivateDataSet(m_Dataset);
 		// Each object still named "New Game Object" takes the name of its own trackable.
-		int num = ImageTargetCount;
-		GameObject[] array = (GameObject[])Object.FindObjectsOfType(typeof(GameObject));
-		GameObject[] array2 = array;
-		foreach (GameObject gameObject in array2)
+		foreach (GameObject target in (GameObject[])Object.FindObjectsOfType(typeof(GameObject)))
 		{
-			if (gameObject.name == "New Game Object")
+			if (target.name == "New Game Object")
 			{
-				gameObject.name = gameObject.GetComponent<TrackableBehaviour>().TrackableName;
-				gameObject.AddComponent<TurnOffBehaviour>();
-				gameObject.AddComponent<DefaultTrackableEventHandler>();
-				num--;
+				target.name = target.GetComponent<TrackableBehaviour>().TrackableName;
+				target.AddComponent<TurnOffBehaviour>();
+				target.AddComponent<DefaultTrackableEventHandler>();
 			}
 		}
 	}
@@ -74,13 +70,13 @@ public class SDCardDataSetLoader : MonoBehaviour
 	{
 		// A target whose name contains "video_" gets its own VideoManager clone, named after the
 		// target plus "(Clone)".
-		for (int num = ImageTargetCount; num > 0; num--)
+		for (int i = ImageTargetCount; i > 0; i--)
 		{
-			if (ModelName[num - 1].Contains("video_"))
+			if (ModelName[i - 1].Contains("video_"))
 			{
 				print("video~~~~~~");
-				GameObject gameObject = Object.Instantiate(VideoManager);
-				gameObject.name = ModelName[num - 1] + "(Clone)";
+				GameObject videoManagerClone = Object.Instantiate(VideoManager);
+				videoManagerClone.name = ModelName[i - 1] + "(Clone)";
 			}
 		}
 		// initDone is static, so it stays true across scene reloads.
@@ -89,28 +85,26 @@ public class SDCardDataSetLoader : MonoBehaviour
 
 	private void GetXML(string path)
 	{
-		int num = 0;
+		int count = 0;
 		XmlDocument xmlDocument = new XmlDocument();
 		xmlDocument.Load(path);
 		// Expects a QCARConfig root. Only ImageTarget elements one level below its children are
 		// counted, and names are kept in document order.
-		XmlNodeList childNodes = xmlDocument.SelectSingleNode("QCARConfig").ChildNodes;
-		foreach (XmlElement item in childNodes)
+		foreach (XmlElement section in xmlDocument.SelectSingleNode("QCARConfig").ChildNodes)
 		{
-			Debug.Log("NAME :" + item.Name);
-			XmlNodeList childNodes2 = item.ChildNodes;
-			foreach (XmlElement item2 in childNodes2)
+			Debug.Log("NAME :" + section.Name);
+			foreach (XmlElement element in section.ChildNodes)
 			{
-				if (item2.Name == "ImageTarget")
+				if (element.Name == "ImageTarget")
 				{
-					num++;
-					Debug.Log("VALUE :" + item2.GetAttribute("name"));
-					ModelName.Add(item2.GetAttribute("name"));
+					count++;
+					Debug.Log("VALUE :" + element.GetAttribute("name"));
+					ModelName.Add(element.GetAttribute("name"));
 				}
 			}
 		}
-		Debug.Log(num);
-		ImageTargetCount = num;
+		Debug.Log(count);
+		ImageTargetCount = count;
 	}
 
 	private IEnumerator LoadMainGameObject(string path)
